@@ -1,0 +1,107 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+public class EnemyTests : SceneTest
+{
+    [Fact]
+    public void Jellyfish_FliesToItsPoint_StandsBy_ThenHomesInOnThePlayer()
+    {
+        var player = Make("Player", 0, -4, "Player");
+        var point = Make("Point", 2, 2);
+        var jellyfish = Make("Jellyfish", 2, 5);
+        var animator = jellyfish.AddComponent<Animator>();
+        var fsm = jellyfish.AddComponent<JellyfishFSM>();
+        fsm.movementSpeed = 6;
+        fsm.delay = 1;
+        fsm.targetTransform = new[] { point.transform };
+
+        Run(0.6f);
+        Assert.Equal(point.transform.position, jellyfish.transform.position);
+        Assert.Equal(JellyfishFSM.FSMState.StandBy, fsm.curState);
+        Run(0.8f);
+        Assert.Equal(JellyfishFSM.FSMState.StandBy, fsm.curState);
+        Run(0.5f);
+        Assert.Equal(JellyfishFSM.FSMState.Attack, fsm.curState);
+        Assert.Equal(1, animator.GetFloat("Jellyfish_Anim"));
+        Assert.True(Vector2.Distance(jellyfish.transform.position, player.transform.position) < Vector2.Distance(point.transform.position, player.transform.position) - 1);
+    }
+
+    [Fact]
+    public void LittleOctopus_HomesInOnThePlayerFromItsFirstFrame()
+    {
+        Make("Player", 0, 0, "Player");
+        var octopus = Make("Little octopus", 3, 0);
+        var fsm = octopus.AddComponent<LittleOctopusFSM>();
+        fsm.movementSpeed = 2;
+        fsm.targetTransform = new Transform[0];
+
+        Run(0.5f);
+        Assert.Equal(new Vector3(2, 0, 0), octopus.transform.position);
+    }
+
+    [Fact]
+    public void Octopus_FliesToItsPoint_ThenSpawnsAJellyfishEveryFireRateSeconds()
+    {
+        Make("Player", 0, -4, "Player");
+        var point = Make("Point", 0, 2);
+        var octopus = Make("Octopus", 0, 5);
+        var spawnPoint = Make("Spawn point", 1, 4);
+        spawnPoint.transform.SetParent(octopus.transform);
+        var fsm = octopus.AddComponent<OctopusFSM>();
+        fsm.movementSpeed = 6;
+        fsm.delay = 0.5f;
+        fsm.fireRate = 1;
+        fsm.targetTransform = new[] { point.transform };
+        fsm.jellyfishSpawn = Prefab("Spawned");
+        fsm.jfSpawnPoint = new[] { spawnPoint.transform };
+
+        Run(0.9f);
+        Assert.Empty(Named("Spawned(Clone)"));
+        Run(0.3f);
+        Assert.Single(Named("Spawned(Clone)"));
+        Run(1);
+        var spawned = Named("Spawned(Clone)");
+        Assert.Equal(2, spawned.Length);
+        Assert.All(spawned, s => Assert.Equal(new Vector3(1, 1, 0), s.transform.position));
+    }
+
+    [Fact]
+    public void SecondBoss_LerpsToItsSlidingWaypoint_AndFiresEvery300Frames()
+    {
+        var boss = Make("Boss", 0, 5);
+        var waypoint = Make("Waypoint", 0, 2);
+        var slider = waypoint.AddComponent<WaypointMovement>();
+        slider.boss = boss;
+        slider.leftWall = Make("Left wall", -4, 2).transform;
+        slider.rightWall = Make("Right wall", 4, 2).transform;
+        var machine = boss.AddComponent<BossStateMachine>();
+        machine.waypoint = waypoint;
+        machine.bullet = Prefab("Bullet");
+        machine.moveTime = 1;
+
+        Run(299 / 60f);
+        Assert.Empty(Named("Bullet(Clone)"));
+        // The waypoint sets off once the boss has come within 0.4 of it, and the boss follows.
+        Assert.True(Vector2.Distance(waypoint.transform.position, new Vector2(0, 2)) > 1);
+        Assert.True(Vector2.Distance(boss.transform.position, waypoint.transform.position) < 1);
+        Run(1 / 60f);
+        Assert.Equal(boss.transform.position, Assert.Single(Named("Bullet(Clone)")).transform.position);
+    }
+
+    [Fact]
+    public void SecondBoss_BulletHomesInFasterAsItAges_AndBulletScriptSnapsToBelowTheOrigin()
+    {
+        Make("Player", 0, 0, "Player");
+        var bullet = Make("Homing bullet", 0, 5);
+        bullet.AddComponent<BulletMovement>();
+        var snapped = Make("Bullet", 3, 3);
+        snapped.AddComponent<BulletScript>();
+
+        Run(0.5f);
+        // Speed is age / 0.25 s, so half a second covers about 2 * 0.5 * 0.5 units.
+        Assert.InRange(5 - bullet.transform.position.y, 0.45f, 0.5f);
+        Assert.Equal(0, bullet.transform.position.x);
+        Assert.Equal(new Vector3(0, -1, 0), snapped.transform.position);
+    }
+}

@@ -1,0 +1,82 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+public class HitTests : SceneTest
+{
+    readonly SpawnManager spawner;
+    readonly GameObject explosion;
+
+    public HitTests()
+    {
+        spawner = Spawner(waitToWave: 1000);
+        explosion = Prefab("Explosion");
+    }
+
+    GameObject Enemy<T>(float x, float y) where T : MonoBehaviour, new()
+    {
+        var enemy = Make(typeof(T).Name, x, y);
+        enemy.AddComponent<Collider2D>();
+        if (typeof(T) == typeof(BoosssColls))
+        {
+            Make("WP", x, y, "WP");
+            enemy.AddComponent<BossFSM>().idleTime = 100;
+        }
+        var script = enemy.AddComponent<T>();
+        typeof(T).GetField("explosionPlayer")?.SetValue(script, explosion);
+        return enemy;
+    }
+
+    [Fact]
+    public void PlayerBullets_ScoreEachEnemy_AndRemoveIt_TheBossAfter20Hits()
+    {
+        var player = Make("Player", 0, -10, "Player");
+        var score = player.AddComponent<PlayerScore>();
+        spawner.remainingAlive = 2;
+        var jellyfish = Enemy<JellyfishCollider>(-6, 0);
+        var little = Enemy<LittleOctopusCollider>(-2, 0);
+        var shot = Enemy<uvuvwevwe>(2, 0);
+        var boss = Enemy<BoosssColls>(6, 0);
+        foreach (var enemy in new[] { jellyfish, little, shot, boss }) Bullet(enemy);
+
+        Run(1 / 60f);
+        Assert.Equal(10 + 30 + 1 + 10, score.score);
+        Assert.Equal(1, spawner.remainingAlive);
+        Assert.Empty(Named("JellyfishCollider").Concat(Named("LittleOctopusCollider")).Concat(Named("uvuvwevwe")));
+        // uvuvwevwe leaves the bullet that hit it.
+        Assert.Single(Named("Bullet"));
+
+        for (int hit = 2; hit <= 20; hit++)
+        {
+            Assert.Single(Named("BoosssColls"));
+            Bullet(boss);
+            Run(1 / 60f);
+        }
+        Assert.Empty(Named("BoosssColls"));
+        Assert.Equal(51 + 19 * 10, score.score);
+        Assert.Equal(0, spawner.remainingAlive);
+    }
+
+    [Fact]
+    public void EnemiesTouchingThePlayer_AreRemoved_AndAllButTheLittleOctopusExplode()
+    {
+        var player = Make("Player", 0, 0, "Player");
+        player.AddComponent<Collider2D>();
+        player.AddComponent<PlayerScore>();
+        explosion.transform.position = new Vector2(0, 1);
+        spawner.remainingAlive = 1;
+        Enemy<JellyfishCollider>(0, 0);
+        Enemy<LittleOctopusCollider>(0, 0);
+        Enemy<uvuvwevwe>(0, 0);
+        Enemy<BoosssColls>(0, 0);
+
+        Run(1 / 60f);
+        Assert.Equal(new[] { player }, Object.FindObjectsOfType<Collider2D>().Select(c => c.gameObject));
+        // Only the jellyfish counts itself down.
+        Assert.Equal(0, spawner.remainingAlive);
+        var explosions = Named("Explosion(Clone)");
+        Assert.Equal(3, explosions.Length);
+        Assert.All(explosions, e => Assert.Equal(spawner.transform, e.transform.parent));
+        Assert.All(explosions, e => Assert.Equal(new Vector3(0, 11, 0), e.transform.position));
+    }
+}
