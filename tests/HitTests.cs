@@ -30,8 +30,7 @@ public class HitTests : SceneTest
     [Fact]
     public void PlayerBullets_ScoreEachEnemy_AndRemoveIt_TheBossAfter20Hits()
     {
-        var player = Make("Player", 0, -10, "Player");
-        var score = player.AddComponent<PlayerScore>();
+        var score = Player(0, -10);
         spawner.remainingAlive = 2;
         var jellyfish = Enemy<JellyfishCollider>(-6, 0);
         var little = Enemy<LittleOctopusCollider>(-2, 0);
@@ -60,9 +59,8 @@ public class HitTests : SceneTest
     [Fact]
     public void EnemiesTouchingThePlayer_AreRemoved_AndAllButTheLittleOctopusExplode()
     {
-        var player = Make("Player", 0, 0, "Player");
-        player.AddComponent<Collider2D>();
-        player.AddComponent<PlayerScore>();
+        var player = Player(0, 0);
+        player.gameObject.AddComponent<Collider2D>();
         explosion.transform.position = new Vector2(0, 1);
         spawner.remainingAlive = 1;
         Enemy<JellyfishCollider>(0, 0);
@@ -71,12 +69,35 @@ public class HitTests : SceneTest
         Enemy<BoosssColls>(0, 0);
 
         Run(1 / 60f);
-        Assert.Equal(new[] { player }, Object.FindObjectsOfType<Collider2D>().Select(c => c.gameObject));
+        Assert.Equal(new[] { player.gameObject }, Object.FindObjectsOfType<Collider2D>().Select(c => c.gameObject));
+        // Four hits take the three lives, and no more.
+        Assert.Equal(0, player.lives);
+        Assert.All(player.uiManager.healthIcons, icon => Assert.Null(icon.gameObject.GetComponent<UnityEngine.UI.Image>()));
         // Only the jellyfish counts itself down.
         Assert.Equal(0, spawner.remainingAlive);
         var explosions = Named("Explosion(Clone)");
         Assert.Equal(3, explosions.Length);
         Assert.All(explosions, e => Assert.Equal(spawner.transform, e.transform.parent));
         Assert.All(explosions, e => Assert.Equal(new Vector3(0, 11, 0), e.transform.position));
+    }
+
+    [Fact]
+    public void Lives_AJellyfishTouchingThePlayer_TakesOneLifeAndItsIcon()
+    {
+        var player = Player(0, 0);
+        player.gameObject.AddComponent<Collider2D>();
+        var jellyfish = Enemy<JellyfishCollider>(3, 0);
+        var fsm = jellyfish.AddComponent<JellyfishFSM>();
+        fsm.movementSpeed = 6;
+        fsm.targetTransform = new[] { player.transform };
+
+        // The two touch once the jellyfish has flown 2 of its 3 units.
+        Run(0.3f);
+        Assert.Equal(3, player.lives);
+        Run(0.1f);
+        Assert.Equal(2, player.lives);
+        var icons = player.uiManager.healthIcons;
+        Assert.Null(icons[2].gameObject.GetComponent<UnityEngine.UI.Image>());
+        Assert.NotNull(icons[1].gameObject.GetComponent<UnityEngine.UI.Image>());
     }
 }

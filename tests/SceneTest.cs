@@ -39,6 +39,15 @@ public abstract class SceneTest
     /// <summary>The live objects of that name, clones included.</summary>
     protected static GameObject[] Named(string name) => Object.FindObjectsOfType<Transform>().Select(t => t.gameObject).Where(o => o.name == name).ToArray();
 
+    /// <summary>The Player, with its UI of three health icons.</summary>
+    protected static PlayerScore Player(float x, float y)
+    {
+        var player = Make("Player", x, y, "Player").AddComponent<PlayerScore>();
+        player.uiManager = new GameObject("UI").AddComponent<UIManager>();
+        player.uiManager.healthIcons = new[] { 0, 1, 2 }.Select(i => new GameObject("Icon").AddComponent<UnityEngine.UI.Image>()).ToArray();
+        return player;
+    }
+
     protected static SpawnManager Spawner(float waitToWave)
     {
         var gameObject = Make("Spawn manager", 0, 10, "Spawnmanager");
