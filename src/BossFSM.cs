@@ -48,7 +48,7 @@ public class BossFSM : MonoBehaviour
         // Tags are looked up every frame. If no object carries a tag, the lookup returns null and
         // the state methods that use it throw.
         waypoint = GameObject.FindGameObjectWithTag("WP");
-        waypointLeft = GameObject.FindGameObjectWithTag("WP_Right");
+        waypointLeft = GameObject.FindGameObjectWithTag("WP_Left");
         waypointRight = GameObject.FindGameObjectWithTag("WP_Right");
         targetPlayer = GameObject.FindGameObjectWithTag("Player");
 

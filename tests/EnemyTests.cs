@@ -67,6 +67,54 @@ public class EnemyTests : SceneTest
     }
 
     [Fact]
+    public void Boss_SweepsToTheLeftWaypointThenTheRight_FiringShotsThatFlyAtThePlayer()
+    {
+        var player = Make("Player", 0, -4, "Player");
+        Make("WP", 0, 3, "WP");
+        var left = Make("WP_Left", -5, 3, "WP_Left");
+        var right = Make("WP_Right", 5, 3, "WP_Right");
+        var boss = Make("Boss", 0, 6);
+        var fsm = boss.AddComponent<BossFSM>();
+        fsm.moveSpeed = 5;
+        fsm.idleTime = 0.5f;
+        fsm.fireRate = 0.5f;
+        fsm.projectile = Prefab("Shot");
+        fsm.projectile.AddComponent<ProjectileScript>();
+        fsm.projectile.AddComponent<Lifetime>().lifeDuration = 1;
+
+        float reachedLeft = 0, reachedRight = 0;
+        var shots = new System.Collections.Generic.Dictionary<ProjectileScript, float>();
+        for (int frame = 0; frame < 5 * 60; frame++)
+        {
+            Engine.Step(1 / 60f);
+            if (reachedLeft == 0 && Vector2.Distance(boss.transform.position, left.transform.position) < 0.5f) reachedLeft = Time.time;
+            if (reachedLeft > 0 && reachedRight == 0 && Vector2.Distance(boss.transform.position, right.transform.position) < 0.5f) reachedRight = Time.time;
+            var live = Object.FindObjectsOfType<ProjectileScript>();
+            foreach (var shot in live)
+            {
+                if (shots.TryAdd(shot, Time.time)) Assert.Equal(boss.transform, shot.transform.parent);
+            }
+            // Every shot lives lifeDuration seconds from its first frame, and no longer.
+            foreach (var (shot, spawned) in shots)
+            {
+                float age = Time.time - spawned - 1 / 60f;
+                if (age < 0.99f) Assert.Contains(shot, live);
+                if (age > 1.01f) Assert.DoesNotContain(shot, live);
+            }
+        }
+        Assert.True(reachedLeft > 0 && reachedRight > reachedLeft);
+        // One shot every fireRate seconds from the end of the idle time.
+        Assert.InRange(shots.Count, 9, 10);
+
+        var last = shots.Keys.Last();
+        var offset = last.transform.position - boss.transform.position;
+        Engine.Step(1 / 60f);
+        var step = last.transform.position - boss.transform.position - offset;
+        Assert.InRange(step.magnitude, 8 / 60f - 1e-4f, 8 / 60f + 1e-4f);
+        Assert.True(step.y < 0 && Vector2.Distance(last.transform.position, player.transform.position) < Vector2.Distance(boss.transform.position + offset, player.transform.position));
+    }
+
+    [Fact]
     public void SecondBoss_LerpsToItsSlidingWaypoint_AndFiresEvery300Frames()
     {
         var boss = Make("Boss", 0, 5);
