@@ -29,11 +29,7 @@ namespace UnityEngine
             Time.time += Time.deltaTime;
             var behaviours = Live<MonoBehaviour>();
             var waiting = routines.ToArray();
-            foreach (var b in behaviours.Where(b => !b.started))
-            {
-                b.started = true;
-                Call(b, "Start");
-            }
+            Start(behaviours);
             foreach (var b in behaviours.Where(b => b.gameObject.live)) Call(b, "Update");
             foreach (var r in waiting.Where(r => Time.time >= r.resumeAt))
             {
@@ -42,6 +38,8 @@ namespace UnityEngine
             }
             foreach (var b in behaviours.Where(b => b.gameObject.live)) Call(b, "LateUpdate");
 
+            // What came into the scene during this frame starts before its first trigger.
+            Start(Live<MonoBehaviour>());
             var colliders = Live<Collider2D>();
             var now = new HashSet<(Collider2D, Collider2D)>();
             for (int i = 0; i < colliders.Length; i++)
@@ -63,6 +61,15 @@ namespace UnityEngine
                 doomed.Remove(obj);
                 if (obj is Component c) c.gameObject.components.Remove(c);
                 else Remove((GameObject)obj);
+            }
+        }
+
+        static void Start(MonoBehaviour[] behaviours)
+        {
+            foreach (var b in behaviours.Where(b => !b.started))
+            {
+                b.started = true;
+                Call(b, "Start");
             }
         }
 
