@@ -25,10 +25,10 @@ static class Program
         {
             Engine.Step(1 / 60f);
             // Every half second the player's shot appears on the nearest enemy.
-            var enemies = Object.FindObjectsOfType<baseFSM>().Select(e => e.transform)
-                .Concat(Object.FindObjectsOfType<BossFSM>().Select(b => b.transform));
-            var nearest = enemies.OrderBy(e => Vector2.Distance(e.position, player.transform.position)).FirstOrDefault();
-            if (frame % 30 == 0 && nearest != null)
+            var nearest = frame % 30 != 0 ? null : Object.FindObjectsOfType<baseFSM>().Select(e => e.transform)
+                .Concat(Object.FindObjectsOfType<BossFSM>().Select(b => b.transform))
+                .OrderBy(e => Vector2.Distance(e.position, player.transform.position)).FirstOrDefault();
+            if (nearest != null)
             {
                 var bullet = Make("Player bullet", nearest.position, "Playerbullet");
                 bullet.AddComponent<Collider2D>();
