@@ -108,9 +108,8 @@ static class Program
                 octopusFsm.delay = delay;
                 octopusFsm.fireRate = 4;
                 octopusFsm.jellyfishSpawn = little;
-                var spawnPoint = Make("Spawn point", new Vector2(0, -0.6f));
-                spawnPoint.transform.SetParent(enemy.transform);
-                octopusFsm.jfSpawnPoint = new[] { spawnPoint.transform };
+                octopusFsm.jfSpawnPoint = new[] { -0.6f, 0, 0.6f }.Select(x => Make("Spawn point", new Vector2(x, -0.6f)).transform).ToArray();
+                foreach (var spawnPoint in octopusFsm.jfSpawnPoint) spawnPoint.SetParent(enemy.transform);
                 fsm = octopusFsm;
             }
             else

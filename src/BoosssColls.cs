@@ -24,6 +24,7 @@ public class BoosssColls : MonoBehaviour
 
             Instantiate(explosionPlayer, Spawner.transform);
             Debug.Log("Player Hit");
+            Spawner.GetComponent<SpawnManager>().remainingAlive -= 1;
             Destroy(gameObject);
             // The player object needs a TakeDamage method, or Unity logs an error for the
             // unreceived message.
@@ -37,7 +38,7 @@ public class BoosssColls : MonoBehaviour
             // This requires a BossFSM on the same object. Each bullet removes 1 life, so with
             // maxlife 20 the boss falls on the 20th hit after awarding 200 points.
             GetComponent<BossFSM>().currentlife -= 1;
-            if (GetComponent<BossFSM>().currentlife<= 0)
+            if (GetComponent<BossFSM>().currentlife == 0)
             {
                 // The boss counted as one in remainingAlive when it spawned, so removing it lets
                 // the next wave begin.

@@ -94,8 +94,11 @@ public class BossFSM : MonoBehaviour
     public virtual void UpdateMoveToScreenState()
     {
         transform.position = Vector2.MoveTowards(transform.position, waypoint.transform.position, moveSpeed * Time.deltaTime);
-        // Takes one step toward the entry waypoint, then hands over to IDLE on the same frame.
-        currentState = BossStates.IDLE;
+        // Hands over to IDLE within 0.5 units of the entry waypoint.
+        if (Vector2.Distance(transform.position, waypoint.transform.position) < 0.5f)
+        {
+            currentState = BossStates.IDLE;
+        }
 
     }
 

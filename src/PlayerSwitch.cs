@@ -25,8 +25,9 @@ public class PlayerSwitch : MonoBehaviour
     void Update()
     {
        
-        // Each frame this swaps to the other clip and calls Play, which starts the new clip from
-        // the beginning.
+        // Once the clip has played to its end, this swaps to the other clip and plays it from the
+        // beginning.
+        if (_AudioSource.isPlaying) return;
         if (_AudioSource.clip == _AudioClip1)
         {
             _AudioSource.clip = _AudioClip2;

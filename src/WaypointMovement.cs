@@ -60,9 +60,7 @@ public class WaypointMovement : MonoBehaviour
     }
     private void MoveLeft()
     {
-        // Slerp treats both positions as vectors from the world origin, so the path arcs around
-        // the origin instead of running straight.
-        transform.position = Vector3.SlerpUnclamped(transform.position, leftWall.transform.position, moveSpeed * Time.deltaTime);
+        transform.position = Vector3.LerpUnclamped(transform.position, leftWall.transform.position, moveSpeed * Time.deltaTime);
         Debug.Log(Vector2.Distance(transform.position,
             leftWall.transform.position));
         // The direction switches at 0.8 units rather than on arrival, because each step covers a
@@ -71,7 +69,7 @@ public class WaypointMovement : MonoBehaviour
     }
     private void MoveRight()
     {
-        transform.position = Vector3.SlerpUnclamped(transform.position, rightWall.transform.position, moveSpeed * Time.deltaTime);
+        transform.position = Vector3.LerpUnclamped(transform.position, rightWall.transform.position, moveSpeed * Time.deltaTime);
         Debug.Log(Vector2.Distance(transform.position,
             rightWall.transform.position));
 

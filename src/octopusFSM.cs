@@ -88,19 +88,21 @@ public class OctopusFSM : baseFSM
     }
     protected void UpdateAttackState()
     {
-        // A spawn happens only at i = 0, because it pushes nextFire ahead of Time.time before i
-        // reaches 1 and 2. jfSpawnPoint needs at least one entry.
+        // Each spawn point gets a jellyfish at once, so jfSpawnPoint needs three entries.
         for (int i = 0; i < 3; i++)
         {
             if (Time.time > nextFire)
             {
-                // For example, with fireRate 2, one jellyfish appears every 2 seconds.
-                nextFire = Time.time + fireRate;
                 Instantiate(jellyfishSpawn, jfSpawnPoint[i].position, Quaternion.identity);
          
             }
             
 
+        }
+        if (Time.time > nextFire)
+        {
+            // For example, with fireRate 2, three jellyfish appear every 2 seconds.
+            nextFire = Time.time + fireRate;
         }
     }
     protected void UpdateDeadState()

@@ -41,29 +41,29 @@ public class EnemyTests : SceneTest
     }
 
     [Fact]
-    public void Octopus_FliesToItsPoint_ThenSpawnsAJellyfishEveryFireRateSeconds()
+    public void Octopus_FliesToItsPoint_ThenSpawnsAJellyfishAtEachSpawnPointEveryFireRateSeconds()
     {
         Make("Player", 0, -4, "Player");
         var point = Make("Point", 0, 2);
         var octopus = Make("Octopus", 0, 5);
-        var spawnPoint = Make("Spawn point", 1, 4);
-        spawnPoint.transform.SetParent(octopus.transform);
+        var spawnPoints = new[] { -1, 0, 1 }.Select(x => Make("Spawn point", x, 4).transform).ToArray();
+        foreach (var spawnPoint in spawnPoints) spawnPoint.SetParent(octopus.transform);
         var fsm = octopus.AddComponent<OctopusFSM>();
         fsm.movementSpeed = 6;
         fsm.delay = 0.5f;
         fsm.fireRate = 1;
         fsm.targetTransform = new[] { point.transform };
         fsm.jellyfishSpawn = Prefab("Spawned");
-        fsm.jfSpawnPoint = new[] { spawnPoint.transform };
+        fsm.jfSpawnPoint = spawnPoints;
 
         Run(0.9f);
         Assert.Empty(Named("Spawned(Clone)"));
         Run(0.3f);
-        Assert.Single(Named("Spawned(Clone)"));
+        Assert.Equal(new[] { -1f, 0, 1 }, Named("Spawned(Clone)").Select(s => s.transform.position.x).OrderBy(x => x));
         Run(1);
         var spawned = Named("Spawned(Clone)");
-        Assert.Equal(2, spawned.Length);
-        Assert.All(spawned, s => Assert.Equal(new Vector3(1, 1, 0), s.transform.position));
+        Assert.Equal(6, spawned.Length);
+        Assert.All(spawned, s => Assert.Equal(1, s.transform.position.y, 0.001));
     }
 
     [Fact]
@@ -87,6 +87,8 @@ public class EnemyTests : SceneTest
         for (int frame = 0; frame < 5 * 60; frame++)
         {
             Engine.Step(1 / 60f);
+            // It reaches WP after half a second, then idles there.
+            if (frame == 47) Assert.True(Vector2.Distance(boss.transform.position, new Vector2(0, 3)) < 0.5f);
             if (reachedLeft == 0 && Vector2.Distance(boss.transform.position, left.transform.position) < 0.5f) reachedLeft = Time.time;
             if (reachedLeft > 0 && reachedRight == 0 && Vector2.Distance(boss.transform.position, right.transform.position) < 0.5f) reachedRight = Time.time;
             var live = Object.FindObjectsOfType<ProjectileScript>();
@@ -104,7 +106,7 @@ public class EnemyTests : SceneTest
         }
         Assert.True(reachedLeft > 0 && reachedRight > reachedLeft);
         // One shot every fireRate seconds from the end of the idle time.
-        Assert.InRange(shots.Count, 9, 10);
+        Assert.InRange(shots.Count, 8, 9);
 
         var last = shots.Keys.Last();
         var offset = last.transform.position - boss.transform.position;

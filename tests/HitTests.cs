@@ -62,7 +62,7 @@ public class HitTests : SceneTest
         var player = Player(0, 0);
         player.gameObject.AddComponent<Collider2D>();
         explosion.transform.position = new Vector2(0, 1);
-        spawner.remainingAlive = 1;
+        spawner.remainingAlive = 2;
         Enemy<JellyfishCollider>(0, 0);
         Enemy<LittleOctopusCollider>(0, 0);
         Enemy<uvuvwevwe>(0, 0);
@@ -73,7 +73,7 @@ public class HitTests : SceneTest
         // Four hits take the three lives, and no more.
         Assert.Equal(0, player.lives);
         Assert.All(player.uiManager.healthIcons, icon => Assert.Null(icon.gameObject.GetComponent<UnityEngine.UI.Image>()));
-        // Only the jellyfish counts itself down.
+        // The jellyfish and the boss count themselves down.
         Assert.Equal(0, spawner.remainingAlive);
         var explosions = Named("Explosion(Clone)");
         Assert.Equal(3, explosions.Length);

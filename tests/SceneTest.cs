@@ -53,8 +53,8 @@ public abstract class SceneTest
         var gameObject = Make("Spawn manager", 0, 10, "Spawnmanager");
         var spawner = gameObject.AddComponent<SpawnManager>();
         spawner._AudioSource = gameObject.AddComponent<AudioSource>();
-        spawner._AudioClip1 = new AudioClip();
-        spawner._AudioClip2 = new AudioClip();
+        spawner._AudioClip1 = new AudioClip { length = 60 };
+        spawner._AudioClip2 = new AudioClip { length = 60 };
         spawner.waitToWave = waitToWave;
         spawner.spawnPoint = Make("Spawn point", 0, 5).transform;
         return spawner;

@@ -32,18 +32,23 @@ public class ViewTests : SceneTest
     }
 
     [Fact]
-    public void MusicSwitch_StartsClip1_ThenSwapsTheClipEveryFrame()
+    public void MusicSwitch_PlaysClip1ToItsEnd_ThenSwapsTheClip()
     {
         Spawner(waitToWave: 1000);
         var music = new GameObject("Music").AddComponent<PlayerSwitch>();
         music._AudioSource = music.gameObject.AddComponent<AudioSource>();
-        music._AudioClip1 = new AudioClip();
-        music._AudioClip2 = new AudioClip();
+        music._AudioClip1 = new AudioClip { length = 1 };
+        music._AudioClip2 = new AudioClip { length = 2 };
 
-        Run(1 / 60f);
+        Run(0.5f);
+        Assert.Same(music._AudioClip1, music._AudioSource.clip);
+        Assert.True(music._AudioSource.isPlaying);
+        Run(0.6f);
         Assert.Same(music._AudioClip2, music._AudioSource.clip);
         Assert.True(music._AudioSource.isPlaying);
-        Run(1 / 60f);
+        Run(1.5f);
+        Assert.Same(music._AudioClip2, music._AudioSource.clip);
+        Run(0.5f);
         Assert.Same(music._AudioClip1, music._AudioSource.clip);
     }
 }

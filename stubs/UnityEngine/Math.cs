@@ -24,7 +24,7 @@ namespace UnityEngine
 
         public static Vector2 MoveTowards(Vector2 current, Vector2 target, float maxDistanceDelta) => Vector3.MoveTowards(current, target, maxDistanceDelta);
 
-        public static Vector2 LerpUnclamped(Vector2 a, Vector2 b, float t) => (Vector3)a + ((Vector3)b - a) * t;
+        public static Vector2 LerpUnclamped(Vector2 a, Vector2 b, float t) => Vector3.LerpUnclamped(a, b, t);
     }
 
     public struct Vector3
@@ -60,18 +60,7 @@ namespace UnityEngine
             return distance <= maxDistanceDelta || distance == 0 ? target : current + gap / distance * maxDistanceDelta;
         }
 
-        /// <summary>Turns a's direction toward b's by the fraction t of the angle between them, and blends their lengths.</summary>
-        public static Vector3 SlerpUnclamped(Vector3 a, Vector3 b, float t)
-        {
-            float lengthA = a.magnitude, lengthB = b.magnitude;
-            if (lengthA == 0 || lengthB == 0) return a + (b - a) * t;
-            Vector3 from = a / lengthA, to = b / lengthB;
-            double angle = Math.Acos(Mathf.Clamp(from.x * to.x + from.y * to.y + from.z * to.z, -1, 1));
-            double sin = Math.Sin(angle);
-            var direction = sin < 1e-5 ? from + (to - from) * t
-                : from * (float)(Math.Sin((1 - t) * angle) / sin) + to * (float)(Math.Sin(t * angle) / sin);
-            return direction.normalized * (lengthA + (lengthB - lengthA) * t);
-        }
+        public static Vector3 LerpUnclamped(Vector3 a, Vector3 b, float t) => a + (b - a) * t;
     }
 
     /// <summary>The stand-in keeps a rotation as the direction that it turns forward (0, 0, 1) to.</summary>

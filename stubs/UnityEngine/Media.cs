@@ -12,15 +12,20 @@ namespace UnityEngine
 
     public class AudioClip : Object
     {
+        /// <summary>Seconds; with no sound data here, whoever makes the clip sets it.</summary>
+        public float length;
     }
 
     public class AudioSource : Component
     {
         public AudioClip clip;
 
-        public bool isPlaying { get; private set; }
+        float end = float.NegativeInfinity;
 
-        public void Play() => isPlaying = clip != null;
+        /// <summary>From Play until the clip's length in game time has passed.</summary>
+        public bool isPlaying => clip != null && Time.time < end;
+
+        public void Play() => end = clip != null ? Time.time + clip.length : float.NegativeInfinity;
     }
 
     public class Animator : Component
