@@ -136,7 +136,7 @@ static class Program
         bossFsm.idleTime = 2;
         bossFsm.fireRate = 1.5f;
         bossFsm.projectile = shot;
-        boss.AddComponent<BoosssColls>().explosionPlayer = explosion;
+        boss.AddComponent<BossCollider>().explosionPlayer = explosion;
 
         var manager = Make("Spawn manager", Vector2.zero, "Spawnmanager");
         var spawner = manager.AddComponent<SpawnManager>();

@@ -2,7 +2,7 @@ using UnityEngine;
 
 /// <summary>
 /// The boss enters, waits idleTime, then sweeps between two waypoints while firing at the player.
-/// Hits are counted by BoosssColls through currentlife.
+/// Hits are counted by BossCollider through currentlife.
 /// </summary>
 public class BossFSM : MonoBehaviour
 {
@@ -35,7 +35,7 @@ public class BossFSM : MonoBehaviour
 
     void Start()
     {
-        // This overrides the Inspector value. BoosssColls subtracts 1 from currentlife per player
+        // This overrides the Inspector value. BossCollider subtracts 1 from currentlife per player
         // bullet.
         maxlife = 20;
         currentState = BossStates.MOVE_TO_SCREEN;

@@ -17,7 +17,7 @@ public class HitTests : SceneTest
     {
         var enemy = Make(typeof(T).Name, x, y);
         enemy.AddComponent<Collider2D>();
-        if (typeof(T) == typeof(BoosssColls))
+        if (typeof(T) == typeof(BossCollider))
         {
             Make("WP", x, y, "WP");
             enemy.AddComponent<BossFSM>().idleTime = 100;
@@ -35,7 +35,7 @@ public class HitTests : SceneTest
         var jellyfish = Enemy<JellyfishCollider>(-6, 0);
         var little = Enemy<LittleOctopusCollider>(-2, 0);
         var shot = Enemy<uvuvwevwe>(2, 0);
-        var boss = Enemy<BoosssColls>(6, 0);
+        var boss = Enemy<BossCollider>(6, 0);
         foreach (var enemy in new[] { jellyfish, little, shot, boss }) Bullet(enemy);
 
         Run(1 / 60f);
@@ -47,11 +47,11 @@ public class HitTests : SceneTest
 
         for (int hit = 2; hit <= 20; hit++)
         {
-            Assert.Single(Named("BoosssColls"));
+            Assert.Single(Named("BossCollider"));
             Bullet(boss);
             Run(1 / 60f);
         }
-        Assert.Empty(Named("BoosssColls"));
+        Assert.Empty(Named("BossCollider"));
         Assert.Equal(51 + 19 * 10, score.score);
         Assert.Equal(0, spawner.remainingAlive);
     }
@@ -66,7 +66,7 @@ public class HitTests : SceneTest
         Enemy<JellyfishCollider>(0, 0);
         Enemy<LittleOctopusCollider>(0, 0);
         Enemy<uvuvwevwe>(0, 0);
-        Enemy<BoosssColls>(0, 0);
+        Enemy<BossCollider>(0, 0);
 
         Run(1 / 60f);
         Assert.Equal(new[] { player.gameObject }, Object.FindObjectsOfType<Collider2D>().Select(c => c.gameObject));

@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public class BoosssColls : MonoBehaviour
+public class BossCollider : MonoBehaviour
 {
 
     public GameObject Spawner;
