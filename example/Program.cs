@@ -128,7 +128,7 @@ static class Program
         var shot = Prefab("Boss shot", 0.5f);
         shot.AddComponent<ProjectileScript>();
         shot.AddComponent<Lifetime>().lifeDuration = 3;
-        shot.AddComponent<uvuvwevwe>().explosionPlayer = explosion;
+        shot.AddComponent<ProjectileCollider>().explosionPlayer = explosion;
 
         var boss = Prefab("Boss", 1);
         var bossFsm = boss.AddComponent<BossFSM>();

@@ -34,15 +34,15 @@ public class HitTests : SceneTest
         spawner.remainingAlive = 2;
         var jellyfish = Enemy<JellyfishCollider>(-6, 0);
         var little = Enemy<LittleOctopusCollider>(-2, 0);
-        var shot = Enemy<uvuvwevwe>(2, 0);
+        var shot = Enemy<ProjectileCollider>(2, 0);
         var boss = Enemy<BossCollider>(6, 0);
         foreach (var enemy in new[] { jellyfish, little, shot, boss }) Bullet(enemy);
 
         Run(1 / 60f);
         Assert.Equal(10 + 30 + 1 + 10, score.score);
         Assert.Equal(1, spawner.remainingAlive);
-        Assert.Empty(Named("JellyfishCollider").Concat(Named("LittleOctopusCollider")).Concat(Named("uvuvwevwe")));
-        // uvuvwevwe leaves the bullet that hit it.
+        Assert.Empty(Named("JellyfishCollider").Concat(Named("LittleOctopusCollider")).Concat(Named("ProjectileCollider")));
+        // ProjectileCollider leaves the bullet that hit it.
         Assert.Single(Named("Bullet"));
 
         for (int hit = 2; hit <= 20; hit++)
@@ -65,7 +65,7 @@ public class HitTests : SceneTest
         spawner.remainingAlive = 2;
         Enemy<JellyfishCollider>(0, 0);
         Enemy<LittleOctopusCollider>(0, 0);
-        Enemy<uvuvwevwe>(0, 0);
+        Enemy<ProjectileCollider>(0, 0);
         Enemy<BossCollider>(0, 0);
 
         Run(1 / 60f);

@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public class uvuvwevwe : MonoBehaviour
+public class ProjectileCollider : MonoBehaviour
 {
 
     public GameObject Spawner;
