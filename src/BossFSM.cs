@@ -151,7 +151,7 @@ public class BossFSM : MonoBehaviour
             // rate.
             nextFire = Time.time + fireRate;
 
-            GameObject newProjectile = Instantiate(projectile, transform.position, Quaternion.identity) as GameObject;
+            GameObject newProjectile = Instantiate(projectile, transform.position, Quaternion.identity);
             // Parenting is required, because ProjectileScript finds its target through
             // GetComponentInParent<BossFSM>. As a child, the shot is also carried along with the
             // boss's movement.

@@ -74,7 +74,7 @@ public class BossStateMachine : MonoBehaviour
 
     private void Shoot()
     {
-        GameObject gameScripts = GameObject.Instantiate(bullet, transform.position, Quaternion.identity) as GameObject;
+        Instantiate(bullet, transform.position, Quaternion.identity);
 
     }
 }

@@ -74,8 +74,7 @@ public class JellyfishFSM : baseFSM
     { 
         Debug.Log(randomTransformPoint);
 
-        Vector3 dir = Vector3.MoveTowards(transform.position, targetTransform[randomTransformPoint].position, movementSpeed * Time.deltaTime);
-        transform.position = dir;
+        transform.position = Vector3.MoveTowards(transform.position, targetTransform[randomTransformPoint].position, movementSpeed * Time.deltaTime);
 
         // The equality check succeeds because MoveTowards returns the target itself once it is
         // within one step, and Vector3 == compares approximately.
@@ -93,8 +92,7 @@ public class JellyfishFSM : baseFSM
         // The animator must define a float parameter named Jellyfish_Anim. It is set to 1 every
         // frame while attacking.
         anim.SetFloat("Jellyfish_Anim", 1);
-        Vector3 dir = Vector3.MoveTowards(transform.position, target.transform.position, movementSpeed * Time.deltaTime);
-        transform.position = dir;
+        transform.position = Vector3.MoveTowards(transform.position, target.transform.position, movementSpeed * Time.deltaTime);
     }
     protected void UpdateDeadState()
     {

@@ -64,8 +64,7 @@ public class LittleOctopusFSM : baseFSM
 
         // MoveTowards never overshoots, so the octopus stops on the target's position instead of
         // oscillating past it.
-        Vector3 dir = Vector3.MoveTowards(transform.position, target.transform.position, movementSpeed * Time.deltaTime);
-        transform.position = dir;
+        transform.position = Vector3.MoveTowards(transform.position, target.transform.position, movementSpeed * Time.deltaTime);
     }
     protected void UpdateDeadState()
     {

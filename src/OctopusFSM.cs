@@ -74,8 +74,7 @@ public class OctopusFSM : baseFSM
     {
         Debug.Log(randomTransformPoint);
 
-        Vector3 dir = Vector3.MoveTowards(transform.position, targetTransform[randomTransformPoint].position, movementSpeed * Time.deltaTime);
-        transform.position = dir;
+        transform.position = Vector3.MoveTowards(transform.position, targetTransform[randomTransformPoint].position, movementSpeed * Time.deltaTime);
 
         // The equality check succeeds because MoveTowards returns the target itself once it is
         // within one step, and Vector3 == compares approximately.

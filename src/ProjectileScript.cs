@@ -4,7 +4,6 @@ using UnityEngine;
 public class ProjectileScript : MonoBehaviour
 {
     private Transform target;
-    private Transform target2;
 
     private Vector3 Direction;
     private Vector3 NormalizedDirection;
@@ -14,9 +13,7 @@ public class ProjectileScript : MonoBehaviour
         // The projectile must be spawned as a child of a BossFSM, and its target is read from
         // targetPlayer only once, on Start.
         target = GetComponentInParent<BossFSM>().targetPlayer.transform;
-        target2 = target;
-        Quaternion rotation = Quaternion.LookRotation(transform.position - target.transform.position);
-        Direction = target2.position - transform.position;
+        Direction = target.position - transform.position;
         // The direction is fixed at spawn, so the shot flies toward where the player stood, at 8
         // units per second.
         NormalizedDirection = Direction.normalized;
